@@ -16,7 +16,7 @@ namespace Tracking.Tests
     /// </summary>
     public abstract class BusTest : IDisposable
     {
-        static readonly FieldInfo[] Fields = typeof(TrackingMessageBus).GetFields(BindingFlags.Public | BindingFlags.Static);
+        protected static readonly FieldInfo[] Fields = typeof(TrackingMessageBus).GetFields(BindingFlags.Public | BindingFlags.Static);
         readonly object[] saved = Fields.Select(f => f.GetValue(null)).ToArray();
 
         public void Dispose()
@@ -31,8 +31,7 @@ namespace Tracking.Tests
         [Fact]
         public void EachInvokeRaisesItsOwnFieldOnceAndNoOther()
         {
-            var fields = typeof(TrackingMessageBus).GetFields(BindingFlags.Public | BindingFlags.Static)
-                .Where(f => f.FieldType == typeof(Action)).ToArray();
+            var fields = Fields.Where(f => f.FieldType == typeof(Action)).ToArray();
             Assert.Equal(47, fields.Length);
             var counts = new Dictionary<string, int>();
             foreach (var field in fields)
